@@ -42,14 +42,14 @@ namespace CommonInstallPlugin
             string strDocumentFilesFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonDocuments);
             // Normalizing to one trailing backslash lets the folder names below be appended
             // directly.
-            strDocumentFilesFolder = EnsurePathFlash(strDocumentFilesFolder);
+            strDocumentFilesFolder = EnsurePathSlash(strDocumentFilesFolder);
 
             // Process Common ApplicationData folder
             // C:\ProgramData\
             // 32bit OS C:\Documents and Settings\All Users\Application Data\
             // In Vista path is --> C:\ProgramData\
             string strCommonApplicationDataFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
-            strCommonApplicationDataFolder = EnsurePathFlash(strCommonApplicationDataFolder);
+            strCommonApplicationDataFolder = EnsurePathSlash(strCommonApplicationDataFolder);
 
             // FT View files
             string strDocumentFiles = strDocumentFilesFolder + "RSView Enterprise";
@@ -93,7 +93,7 @@ namespace CommonInstallPlugin
         /// Trims any run of trailing backslashes and adds exactly one, e.g. "C:\ProgramData\\"
         /// becomes "C:\ProgramData\". A null path throws here.
         /// </summary>
-        protected string EnsurePathFlash(string strPath)
+        protected string EnsurePathSlash(string strPath)
         {
             string strNewPath = strPath.TrimEnd(new char[] { '\\' });
             strNewPath += "\\";

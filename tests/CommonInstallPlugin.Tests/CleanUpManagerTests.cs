@@ -8,12 +8,12 @@ namespace CommonInstallPlugin.Tests
         {
             public string Ensure(string strPath)
             {
-                return EnsurePathFlash(strPath);
+                return EnsurePathSlash(strPath);
             }
         }
 
         [Fact]
-        public void EnsurePathFlashLeavesOneTrailingBackslash()
+        public void EnsurePathSlashLeavesOneTrailingBackslash()
         {
             Assert.Equal("C:\\ProgramData\\", new PathCleanUpManager().Ensure("C:\\ProgramData\\\\"));
         }
