@@ -53,7 +53,7 @@ namespace CommonInstallPlugin
         {
             // Binding to itself lets the XAML bind directly to the header, message, description
             // and checkbox properties.
-            this.DataContext = (object)this;
+            this.DataContext = this;
         }
 
         #endregion Constructor

@@ -84,7 +84,7 @@ namespace CommonInstallPlugin
         public static void WriteToLog(string message)
         {
             // Throws if called before PerformRockwellSetupAction has set PluginCallback.
-            PluginCallback.WriteToLog("[" + "FTViewUninstallSetupPlugin" + "]:\t" + message);
+            PluginCallback.WriteToLog("[FTViewUninstallSetupPlugin]:\t" + message);
         }
         #endregion Common code
     }

@@ -57,8 +57,7 @@ namespace CommonInstallPlugin
             }
 
             // The caller owns the returned base key and must close it.
-            RegistryKey regKeyFirst = RegistryKey.OpenBaseKey(regKeyClass, regView);
-            return regKeyFirst;
+            return RegistryKey.OpenBaseKey(regKeyClass, regView);
         }
 
         /// <summary>
